@@ -1,0 +1,388 @@
+using System.Collections;
+using System.Collections.Generic;
+using Spine.Unity;
+using Spine;
+using UnityEngine;
+using System;
+
+public class BossNew : MonoBehaviour
+{
+
+    // bien view
+
+    [SerializeField]
+    SkeletonAnimation SpineAnim;
+
+    [SerializeField]
+    Transform debuffPoint;
+
+    [SerializeField]
+    Transform StartPoint;
+
+    [SerializeField]
+    Transform EndPoint;
+
+    [SerializeField]
+    Transform PointEffect;
+
+    [SerializeField]
+    List<GameObject> DebuffPrefab;
+
+    [SerializeField]
+    GameObject SkillActiveEffect;
+
+    [SerializeField]
+    GameObject SkillEffect;
+
+    [SerializeField]
+    GameObject DongBangEffect;
+
+    [SerializeField]
+    GameObject AttackEffect;
+
+    // bien logic
+
+    [SerializeField]
+    float Attack = 5f;
+
+    public float speed = 1f;
+
+    public float attackTimeFirst = 1f;
+    public float attackTimeSecond = 1f;
+
+    int hang;
+    float huong = -1f;
+
+    bool hasSkill = true;
+    float cooldownSkill = 3f;
+
+    bool spotted;
+
+    GameObject skillAcitve;
+
+    GameObject dongBang;
+
+    bool isfreeze;
+
+    float DefaultSpeed;
+
+    float SpineTimeScaleDefault;
+
+    List<GameObject> debuffs;
+
+    bool isRollBack;
+
+    float x;
+
+    int countPosion;
+
+    bool isPosion;
+
+    void Start()
+    {
+        StartCoroutine(doMove());
+
+        skillAcitve = Instantiate(SkillActiveEffect, transform);
+        skillAcitve.tag = tag;
+
+        skillAcitve.SetActive(false);
+
+        DefaultSpeed = speed;
+        SpineTimeScaleDefault = SpineAnim.timeScale;
+
+        debuffs = new List<GameObject>();
+
+        foreach(GameObject item in DebuffPrefab)
+        {
+            GameObject prefab = Instantiate(item, transform);
+            prefab.tag = gameObject.tag;
+            prefab.transform.position = debuffPoint.position;
+            debuffs.Add(prefab);
+        }
+    }
+
+    IEnumerator doMove()
+    {
+        SpineAnim.state.SetAnimation(1, "move", true);
+
+        while (true)
+        {
+            
+            yield return new WaitForFixedUpdate();
+
+            if (!isfreeze)
+            {
+                float x = (transform.position.x + huong * speed * Time.fixedDeltaTime);
+
+                transform.position = new Vector3(x, transform.position.y, transform.position.z);
+
+                Debug.DrawLine(StartPoint.position, EndPoint.position,Color.red);
+
+                RaycastHit2D hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
+
+                if (hit && hit.collider.tag == this.gameObject.tag)
+                {
+                    StartCoroutine(doFind());
+                    break;
+                }
+
+            }
+            
+        }
+    }
+
+    IEnumerator doFind()
+    {
+        while (!spotted)
+        {
+            yield return new WaitForFixedUpdate();
+
+            Debug.DrawLine(StartPoint.position, EndPoint.position, Color.green);
+
+            RaycastHit2D hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
+
+            hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
+
+            if (hit)
+            {
+                StartCoroutine(doAttack());
+
+                break;
+            }
+            else
+            {
+                StartCoroutine(doMove());
+                break;
+            }
+            
+        }
+
+    }
+
+    IEnumerator doAttack()
+    {
+        if (!isfreeze)
+        {
+            SpineAnim.state.SetAnimation(1, "atk", false);
+
+            yield return new WaitForSeconds(attackTimeFirst);
+                
+            GameObject effect = Instantiate(AttackEffect, PointEffect);
+            
+            effect.tag = gameObject.tag;
+
+            effect.GetComponent<ZombieEffectAttack>().damage = Attack;
+            yield return new WaitForSeconds(attackTimeSecond);
+            
+            SpineAnim.state.SetAnimation(1, "stand", true);
+
+            StartCoroutine(doFind());
+        }
+        
+    }
+
+    public void SetHang(int hang)
+    {
+        this.hang = hang;
+        switch (hang)
+        {
+            case 1:
+                GetComponentInChildren<Canvas>().sortingOrder = 6;
+                SpineAnim.gameObject.GetComponent<MeshRenderer>().sortingOrder = 5;
+                break;
+
+            case 2:
+                GetComponentInChildren<Canvas>().sortingOrder = 11;
+                SpineAnim.gameObject.GetComponent<MeshRenderer>().sortingOrder = 10;
+                break;
+            case 3:
+                GetComponentInChildren<Canvas>().sortingOrder = 16;
+                SpineAnim.gameObject.GetComponent<MeshRenderer>().sortingOrder = 15;
+                break;
+            case 4:
+                GetComponentInChildren<Canvas>().sortingOrder = 21;
+                SpineAnim.gameObject.GetComponent<MeshRenderer>().sortingOrder = 20;
+                break;
+        }
+
+        dongBang = Instantiate(DongBangEffect, transform);
+        dongBang.GetComponent<SpriteRenderer>().sortingOrder = SpineAnim.gameObject.GetComponent<MeshRenderer>().sortingOrder + 1;
+        dongBang.SetActive(false);
+    }
+
+    private void OnTriggerEnter2D(Collider2D target)
+    {
+        if (target.tag == "GameFinsih")
+        {
+            PlayManager.instance.RemoveHead(gameObject);
+        }
+
+        if (target.tag == "ItemSkill")
+        {
+            activeTaget();
+        }
+
+    }
+
+    private void OnTriggerExit2D(Collider2D target)
+    {
+        if (target.tag == "ItemSkill")
+        {
+            PlayManager.instance.SetCurrentTagetSkill(string.Empty);
+        }
+
+    }
+
+    void activeTaget()
+    {
+        PlayManager.instance.SetCurrentTagetSkill(this.gameObject.tag);
+    }
+
+    
+
+
+    public void RollBack()
+    {
+        float randomValue = UnityEngine.Random.Range(0f, 1f);
+
+        if (randomValue < 0.45f && !isRollBack)
+        {
+            StartCoroutine(RollBackIE());
+        }
+    }
+
+    public void Slow()
+    {
+        StartCoroutine(SlowIE());
+    }
+
+    public void ShowEffect(bool check)
+    {
+        skillAcitve.SetActive(check);
+    }
+
+    public void ThunderBoild(float damage)
+    {
+        StartCoroutine(ThunderBoltIE(damage));
+    }
+
+    public void TakeDebuf(int id)
+    {
+        if (!isfreeze)
+        {
+            StartCoroutine(FeezeIE());
+        }
+    }
+
+    public void EffectPosion(float damage)
+    {
+        if (!isPosion)
+        {
+            StartCoroutine(PosionIE(damage));
+        }        
+    }
+
+    IEnumerator RollBackIE()
+    {
+        isRollBack = true;
+        debuffs[0].SetActive(true);
+        huong = 1f;
+        SpineAnim.gameObject.transform.localScale = new Vector3(-1f * SpineAnim.gameObject.transform.localScale.x, SpineAnim.gameObject.transform.localScale.y, SpineAnim.gameObject.transform.localScale.z);
+
+
+        yield return new WaitForSeconds(1.6f);
+
+        huong = -1f;
+        SpineAnim.gameObject.transform.localScale = new Vector3(-1f * SpineAnim.gameObject.transform.localScale.x, SpineAnim.gameObject.transform.localScale.y, SpineAnim.gameObject.transform.localScale.z);
+
+        debuffs[0].SetActive(false);
+
+        isRollBack = false;
+    }
+
+    IEnumerator SlowIE()
+    {
+        debuffs[2].SetActive(true);
+        speed = DefaultSpeed * 0.5f;
+        SpineAnim.timeScale = (SpineTimeScaleDefault * 0.5f);
+
+        SpineAnim.skeleton.SetColor(PlayManager.instance.colorSlow);
+        
+        
+        yield return new WaitForSeconds(3f);
+
+        speed = DefaultSpeed;
+        SpineAnim.timeScale = SpineTimeScaleDefault;
+
+        SpineAnim.Skeleton.SetColor(Color.white);
+
+        debuffs[2].SetActive(false);
+
+    }
+
+    IEnumerator FeezeIE()
+    {
+        GameObject go = Instantiate(SkillEffect);
+
+        
+
+        SkillEffect.SetActive(true);
+
+        yield return new WaitForSeconds(0.5f);
+
+        dongBang.SetActive(true);
+
+        isfreeze = true;
+        SpineAnim.timeScale = 0f;
+        speed = 0f;
+
+        yield return new WaitForSeconds(6f);
+
+        isfreeze = false;
+        SpineAnim.timeScale = SpineTimeScaleDefault;
+
+        speed = DefaultSpeed;
+
+        dongBang.SetActive(false);
+
+    }
+
+    IEnumerator PosionIE(float damage)
+    {
+        debuffs[1].SetActive(true);
+        isPosion = true;
+        SpineAnim.skeleton.SetColor(PlayManager.instance.colorPosions);
+
+        do
+        {
+            yield return new WaitForSeconds(1f);
+            SendMessage("TakenDamage", damage);
+            countPosion++;
+
+        } while (countPosion < 5);
+
+        isPosion = false;
+        SpineAnim.skeleton.SetColor(Color.white);
+
+        countPosion = 0;
+        debuffs[1].SetActive(false);
+    }
+
+    IEnumerator ThunderBoltIE(float damage)
+    {
+        speed = 0f;
+        SpineAnim.timeScale = 0f;
+        
+        SendMessage("TakenDamage", damage);
+
+        yield return new WaitForSeconds(1f);
+
+        SpineAnim.timeScale = SpineTimeScaleDefault;
+        speed = DefaultSpeed;
+    }
+
+    public void BuffStat (float pecent)
+    {
+        Attack = Attack + (Attack * (pecent / 100f));
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Bullet : MonoBehaviour, IWeapon
+{
+    public void Shoot()
+    {
+    }
+}

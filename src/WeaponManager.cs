@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WeaponManager : MonoBehaviour
+{
+    public WeaponManager()
+    {
+    }
+}
