@@ -2,6 +2,7 @@ using System;
 using Random = UnityEngine.Random;
 using System.Collections;
 using System.Collections.Generic;
+using Spine.Unity;
 using UnityEngine;
 
 public class BossTrau : MonoBehaviour
@@ -113,7 +114,7 @@ public class BossTrau : MonoBehaviour
             effect.tag = this.gameObject.tag;
             effect.GetComponent<ZombieEffectAttack>().damage = Attack;
             yield return new WaitForSeconds(attackTimeSecond);
-            SpineAnim.state.SetAnimation(1, "sand", true);
+            SpineAnim.state.SetAnimation(1, "stand", true);
             StartCoroutine(doFind());
             
         }

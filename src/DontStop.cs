@@ -19,7 +19,7 @@ public class DontStop : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        StartCoroutine(UpDateEngine());
     }
     IEnumerator UpDateEngine()
     {

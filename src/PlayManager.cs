@@ -2019,7 +2019,7 @@ public class PlayManager : MonoBehaviour
     }
     private IEnumerator RewardDialogOkIE()
     {
-        yield return new WaitForSeconds(0.9f);
+        yield return new WaitForSecondsRealtime(0.9f);
         if (RewardVideoAd.instance.rewardBasedVideoAd.IsLoaded())
         {
             RewardVideoAd.instance.ShowVideo(1);

@@ -28,7 +28,7 @@ public class RewardVideoAd : MonoBehaviour
         get {
             if (!PlayerPrefs.HasKey("totalWatchDay"))
             {
-                PlayerPrefs.SetInt("totalWatchDat", 0);
+                PlayerPrefs.SetInt("totalWatchDay", 0);
             }
             return PlayerPrefs.GetInt("totalWatchDay");
         }

@@ -1,3 +1,4 @@
+using Spine.Unity;
 using UnityEngine;
 
 public class RunAnim : StateMachineBehaviour
