@@ -1682,7 +1682,7 @@ public class PlayManager : MonoBehaviour
         curentEXP += exp;
         if (curentEXP > Mathf.Pow(1.2f, level) * 100)
         {
-            data.cay[id].kinhNghiem = curentEXP-(int)Mathf.Pow(1.2f,level) * 100;
+            data.cay[id].kinhNghiem = curentEXP - (int)(Mathf.Pow(1.2f, level) * 100);
             data.cay[id].level += 1;
         }
         else
@@ -1701,7 +1701,7 @@ public class PlayManager : MonoBehaviour
         int level = data.level;
         if (curentEXP > Mathf.Pow(1.2f, data.level) * 100)
         {
-            data.kinhNghiem = curentEXP - (int)Mathf.Pow(1.2f, data.level) * 100;
+            data.kinhNghiem = curentEXP - (int)(Mathf.Pow(1.2f, data.level) * 100);
             data.level++;
         }
           PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));

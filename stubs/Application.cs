@@ -31,8 +31,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; }
-        public static int height { get; private set; }
+        static int width;
+        static int height;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {

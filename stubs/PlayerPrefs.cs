@@ -59,16 +59,6 @@ namespace UnityEngine
             return Values.ints.TryGetValue(key, out int value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Values.floats.TryGetValue(key, out float value) ? value : defaultValue;
-        }
-
         public static string GetString(string key)
         {
             return GetString(key, "");
