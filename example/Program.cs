@@ -29,7 +29,7 @@ public static class Program
     public static void Do(string line)
     {
         string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 0 || words[0].StartsWith("#"))
+        if (words.Length == 0)
         {
             return;
         }

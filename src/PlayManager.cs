@@ -1682,7 +1682,7 @@ public class PlayManager : MonoBehaviour
         curentEXP += exp;
         if (curentEXP > Mathf.Pow(1.2f, level) * 100)
         {
-            data.cay[id].kinhNghiem = curentEXP - (int)(Mathf.Pow(1.2f, level) * 100);
+            data.cay[id].kinhNghiem = curentEXP-(int)(Mathf.Pow(1.2f,level) * 100);
             data.cay[id].level += 1;
         }
         else
