@@ -176,6 +176,10 @@ public class Boss : MonoBehaviour
 
             StartCoroutine(doFind());
         }
+        else
+        {
+            StartCoroutine(doFind());
+        }
     }
     IEnumerator doSkill(GameObject target)
     {
@@ -198,6 +202,10 @@ public class Boss : MonoBehaviour
             yield return new WaitForSeconds(attackTimeSecond);
             SpineAnim.state.SetAnimation(1,"stand",true);
 
+            StartCoroutine(doFind());
+        }
+        else
+        {
             StartCoroutine(doFind());
         }
     }

@@ -227,6 +227,10 @@ public class BossCroc : MonoBehaviour
             StartCoroutine(doFind());
             resetSkill();
         }
+        else
+        {
+            StartCoroutine(doFind());
+        }
         
     }
 
@@ -265,6 +269,10 @@ public class BossCroc : MonoBehaviour
 
             SpineAnim.state.SetAnimation(1, "stand", true);
 
+            StartCoroutine(doFind());
+        }
+        else
+        {
             StartCoroutine(doFind());
         }
 

@@ -178,6 +178,10 @@ public class BossNew : MonoBehaviour
 
             StartCoroutine(doFind());
         }
+        else
+        {
+            StartCoroutine(doFind());
+        }
         
     }
 

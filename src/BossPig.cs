@@ -139,6 +139,8 @@ public class BossPig : MonoBehaviour {
             SpineAnim.state.SetAnimation (1, "stand", true);
             StartCoroutine (doFind ());
             resetSkill ();
+        } else {
+            StartCoroutine (doFind ());
         }
     }
 
@@ -162,6 +164,8 @@ public class BossPig : MonoBehaviour {
             }
             yield return new WaitForSeconds (attackTimeSecond);
             SpineAnim.state.SetAnimation (1, "stand", true);
+            StartCoroutine (doFind ());
+        } else {
             StartCoroutine (doFind ());
         }
     }

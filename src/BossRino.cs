@@ -140,6 +140,8 @@ public class BossRino : MonoBehaviour {
             SpineAnim.state.SetAnimation (1, "stand", true);
             StartCoroutine (doFind ());
             resetSkill ();
+        } else {
+            StartCoroutine (doFind ());
         }
     }
 
@@ -163,6 +165,8 @@ public class BossRino : MonoBehaviour {
             }
             yield return new WaitForSeconds (attackTimeSecond);
             SpineAnim.state.SetAnimation (1, "stand", true);
+            StartCoroutine (doFind ());
+        } else {
             StartCoroutine (doFind ());
         }
     }

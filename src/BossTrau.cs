@@ -118,6 +118,10 @@ public class BossTrau : MonoBehaviour
             StartCoroutine(doFind());
             
         }
+        else
+        {
+            StartCoroutine(doFind());
+        }
     }
 
     public void SetHang(int hang)

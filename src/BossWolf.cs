@@ -162,6 +162,10 @@ public class BossWolf : MonoBehaviour
             StartCoroutine(doFind());
             resetSkill();
         }
+        else
+        {
+            StartCoroutine(doFind());
+        }
     }
 
     IEnumerator doSkill(GameObject target)
@@ -181,6 +185,10 @@ public class BossWolf : MonoBehaviour
             
             yield return new WaitForSeconds(attackTimeSecond);
             SpineAnim.state.SetAnimation(1, "stand", true);
+            StartCoroutine(doFind());
+        }
+        else
+        {
             StartCoroutine(doFind());
         }
     }

@@ -1999,7 +1999,7 @@ public class PlayManager : MonoBehaviour
         for(int i=0;i<ZombieList.Count;i++)
         {
             yield return new WaitForSeconds(0.1f);
-            if(ZombieList[i].gameObject != null)
+            if(i < ZombieList.Count && ZombieList[i].gameObject != null)
             {
                 ZombieList[i].gameObject.SendMessage("StartEffect");
             }

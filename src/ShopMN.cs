@@ -236,6 +236,10 @@ public class ShopMN : MonoBehaviour
         PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
 
         InitUI();
+        if (MenuMN.instance != null)
+        {
+            MenuMN.instance.reloadUI();
+        }
     }
 
     public void ShowRefeshDialog()

@@ -173,7 +173,7 @@ public class ZombieBase : MonoBehaviour
     {
         if (isfreeze)
         {
-
+            StartCoroutine(doFind());
         }
         else
         {

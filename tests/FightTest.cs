@@ -272,7 +272,11 @@ public class FightTest
         Arena.Wait(2.7f);
         Assert.Equal((22f, 0f), (plant.hp, plant.hpBoots));
         float x = Arena.X(zombie);
-        Arena.Wait(2f);
+        // frozen while it hits, it hits again once the freeze ends
+        zombie.SendMessage("TakeDebuf", 3);
+        Arena.Wait(7f);
+        Assert.Equal(22f, plant.hp);
+        Arena.Wait(1f);
         Assert.Equal(4f, plant.hp);
         Assert.Equal(x, Arena.X(zombie));
         Assert.False(GameObject.Find("Odat3").GetComponent<CircleCollider2D>().enabled);
@@ -351,7 +355,12 @@ public class FightTest
         GameObject zombie = Arena.Spawn(0, 2, 0.5f);
         Arena.Wait(2.6f);
         GameObject wolf = Arena.Spawn(17, 1, 0.2f);
-        Arena.Wait(4f);
+        GameObject last = Arena.Spawn(0, 4, 4f);
+        // the last one in the list dies while the buff waits to reach it
+        Arena.Wait(2.3f);
+        last.SendMessage("TakenDamage", 1000f);
+        Arena.Wait(1.7f);
+        Assert.DoesNotContain("error:", Play.Screen.ToString());
         Assert.Equal(334f, Arena.Plant(2).hp);
         Assert.True(Arena.Child(zombie, "BuffEffect(Clone)").activeSelf);
         Assert.True(Arena.Child(wolf, "BuffEffect(Clone)").activeSelf);

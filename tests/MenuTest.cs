@@ -342,6 +342,9 @@ public class MenuTest
         Assert.Equal(10, Play.Save().ItemShopCount);
         Assert.Equal(4, Cards().Count);
         Assert.Equal("Items Shop: 10/10", Play.Text("numberItem"));
+        // the menu's next save keeps the timer's offers
+        Play.Do("MenuMN ButtonItemClick", "MenuMN AddClick");
+        Assert.Equal("1/0x3 3/1x3 1/1x2 3/0x2", Offers());
     }
 
     [Fact]
