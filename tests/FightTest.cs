@@ -97,6 +97,11 @@ public class FightTest
         Assert.Equal(0, Play.Save().cay[1].kinhNghiem);
 
         GameObject zombie = Arena.Spawn(0, 1, 3f);
+        // an enemy's hit effect in the lane is no target
+        GameObject hit = UnityEngine.Object.Instantiate(Arena.Private<GameObject>(zombie.GetComponent<ZombieBase>(), "AttackEffect"));
+        hit.transform.position = zombie.transform.position - new Vector3(1, 0, 0);
+        hit.tag = zombie.tag;
+        hit.SetActive(true);
         Arena.Wait(3);
         Assert.Equal(0.75f, Arena.Bar(zombie), 3);
         Assert.Equal("-25", Play.Text("txtDamage"));

@@ -363,6 +363,8 @@ public class MenuTest
         Assert.True(Play.Shown("RefeshNoRubyDialog"));
         Assert.Equal(4, Play.Save().kimCuong);
         Assert.Empty(Play.Save().ItemShops);
+        Play.Do("RefeshNoRubyDialog OkClick");
+        Assert.False(Play.Shown("RefeshNoRubyDialog"));
 
         Edit(d => d.kimCuong = 7);
         UnityEngine.Random.InitState(1);
