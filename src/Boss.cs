@@ -118,9 +118,8 @@ public class Boss : MonoBehaviour
     }
     IEnumerator doFind()
     {
-        // Runs a single check after one physics step: a hit starts the skill or attack, no hit
-        // resumes walking, and either way the loop exits. Unlike doMove, this cast does not
-        // compare tags.
+        // Runs a single check after one physics step: a hit with this boss's tag starts the skill
+        // or attack, anything else resumes walking, and either way the loop exits.
         while (!spotted)
         {
             yield return new WaitForFixedUpdate();
@@ -135,7 +134,7 @@ public class Boss : MonoBehaviour
             {
                 hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
             }
-            if (hit)
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 if (hasSkill)
                 {
@@ -329,21 +328,25 @@ public class Boss : MonoBehaviour
     IEnumerator SlowIE()
     {
         debuffs[2].SetActive(true);
-        // Halves movement and animation for 3 s, then restores the Start defaults and a white
-        // tint, which also clears any poison tint if they overlap.
+        // Halves movement and animation for 3 s, then restores the Start defaults (left to a
+        // freeze that still holds) and a white tint, which also clears any poison tint if they
+        // overlap.
         speed = DefaultSpeed * 0.5f;
         SpineAnim.timeScale = SpineTimeScaleDefault * 0.5f;
         SpineAnim.skeleton.SetColor(PlayManager.instance.colorSlow);
         yield return new WaitForSeconds(3f);
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault ;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault ;
+        }
         SpineAnim.Skeleton.SetColor(Color.white);
         debuffs[2].SetActive(false);
     }
     IEnumerator FeezeIE()
     {
         GameObject go = Instantiate(SkillEffect);
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
         // After a 0.5 s delay the ice overlay appears and movement and animation stop for 6 s,
         // then the Start defaults return.
         yield return new WaitForSeconds(0.5f);
@@ -381,13 +384,16 @@ public class Boss : MonoBehaviour
     IEnumerator ThunderBoltIE(float damage)
     {
         // Damage lands at once, then movement and animation pause for 1 s before the defaults
-        // return.
+        // return, unless a freeze still holds.
         speed = 0f;
         SpineAnim.timeScale = 0f;
         this.SendMessage("TakenDamage", damage);
         yield return new WaitForSeconds(1f);
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
     public void BuffStat(float pecent)
     {

@@ -148,7 +148,7 @@ public class BossCroc : MonoBehaviour
                 }
                 else
                 {
-                    resetSkill();
+                    resetSkill(Time.deltaTime);
                 }
             }
             
@@ -174,7 +174,7 @@ public class BossCroc : MonoBehaviour
                 hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
             }
 
-            if (hit)
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 if (hasSkill)
                 {
@@ -197,9 +197,9 @@ public class BossCroc : MonoBehaviour
 
     }
 
-    void resetSkill()
+    void resetSkill(float time)
     {
-        cooldownSkill -= Time.deltaTime;
+        cooldownSkill -= time;
         if(cooldownSkill <= 0)
         {
             cooldownSkill = 3f;
@@ -225,7 +225,7 @@ public class BossCroc : MonoBehaviour
             SpineAnim.state.SetAnimation(1, "stand", true);
 
             StartCoroutine(doFind());
-            resetSkill();
+            resetSkill(attackTimeFirst + attackTimeSecond);
         }
         else
         {
@@ -417,8 +417,11 @@ public class BossCroc : MonoBehaviour
         
         yield return new WaitForSeconds(3f);
 
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
 
         SpineAnim.Skeleton.SetColor(Color.white);
 
@@ -432,7 +435,7 @@ public class BossCroc : MonoBehaviour
 
         
 
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
 
         yield return new WaitForSeconds(0.5f);
 
@@ -483,8 +486,11 @@ public class BossCroc : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
 
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
 
     public void BuffStat (float pecent)

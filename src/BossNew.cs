@@ -143,7 +143,7 @@ public class BossNew : MonoBehaviour
 
             hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
 
-            if (hit)
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 StartCoroutine(doAttack());
 
@@ -315,8 +315,11 @@ public class BossNew : MonoBehaviour
         
         yield return new WaitForSeconds(3f);
 
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
 
         SpineAnim.Skeleton.SetColor(Color.white);
 
@@ -330,7 +333,7 @@ public class BossNew : MonoBehaviour
 
         
 
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
 
         yield return new WaitForSeconds(0.5f);
 
@@ -381,8 +384,11 @@ public class BossNew : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
 
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
 
     public void BuffStat (float pecent)

@@ -91,7 +91,7 @@ public class BossRino : MonoBehaviour {
 
                     break;
                 }
-                resetSkill ();
+                resetSkill (Time.deltaTime);
             }
         }
 
@@ -109,7 +109,7 @@ public class BossRino : MonoBehaviour {
                 hit = Physics2D.Linecast (StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer ("Plants"));
             }
 
-            if (hit) {
+            if (hit && hit.collider.tag == this.gameObject.tag) {
                 if (hasSkill) {
                     StartCoroutine (doSkill (hit.collider.gameObject));
                 } else {
@@ -122,8 +122,8 @@ public class BossRino : MonoBehaviour {
             }
         }
     }
-    void resetSkill () {
-        cooldownSkill -= Time.deltaTime;
+    void resetSkill (float time) {
+        cooldownSkill -= time;
         if (cooldownSkill <= 0) {
             cooldownSkill = 3f;
             hasSkill = true;
@@ -139,7 +139,7 @@ public class BossRino : MonoBehaviour {
             yield return new WaitForSeconds (attackTimeSecond);
             SpineAnim.state.SetAnimation (1, "stand", true);
             StartCoroutine (doFind ());
-            resetSkill ();
+            resetSkill (attackTimeFirst + attackTimeSecond);
         } else {
             StartCoroutine (doFind ());
         }
@@ -261,14 +261,16 @@ public class BossRino : MonoBehaviour {
         SpineAnim.timeScale = SpineTimeScaleDefault * 0.5f;
         SpineAnim.skeleton.SetColor (PlayManager.instance.colorSlow);
         yield return new WaitForSeconds (3f);
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze) {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
         SpineAnim.Skeleton.SetColor (Color.white);
         debuffs[2].SetActive (false);
     }
     IEnumerator FeezeIE () {
         GameObject go = Instantiate (SkillEffect) as GameObject;
-        SkillEffect.SetActive (true);
+        go.SetActive (true);
         yield return new WaitForSeconds (0.5f);
         dongBang.SetActive (true);
         isfreeze = true;
@@ -302,8 +304,10 @@ public class BossRino : MonoBehaviour {
         SpineAnim.timeScale = 0;
         SendMessage ("TakenDamage", damage);
         yield return new WaitForSeconds (1f);
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze) {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
     public void BuffStat (float pecent) {
         Attack = Attack + Attack * (pecent / 100);

@@ -92,7 +92,7 @@ public class BossTrau : MonoBehaviour
                 Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
             hit =
                 Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
-            if (hit)
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 StartCoroutine(doAttack());
                 break;
@@ -241,8 +241,11 @@ public class BossTrau : MonoBehaviour
         SpineAnim.timeScale = SpineTimeScaleDefault * 0.5f;
         SpineAnim.skeleton.SetColor(PlayManager.instance.colorSlow);
         yield return new WaitForSeconds(3f);
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
         SpineAnim.Skeleton.SetColor(Color.white);
         debuffs[2].SetActive(false);
     }
@@ -250,7 +253,7 @@ public class BossTrau : MonoBehaviour
     IEnumerator FeezeIE()
     {
         var go = Instantiate(SkillEffect);
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         dongBang.SetActive(true);
         isfreeze = true;
@@ -287,8 +290,11 @@ public class BossTrau : MonoBehaviour
         SpineAnim.timeScale = 0;
         SendMessage("TakenDamage", damage);
         yield return new WaitForSeconds(1);
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
 
     public void BuffStat(float pecent)

@@ -95,7 +95,7 @@ public class BossWolf : MonoBehaviour
                     break;
                 }
 
-                resetSkill();
+                resetSkill(Time.deltaTime);
             }
         }
     }
@@ -118,7 +118,7 @@ public class BossWolf : MonoBehaviour
                 hit =
                Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
             }
-            if (hit)
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 if (hasSkill)
                 {
@@ -138,9 +138,9 @@ public class BossWolf : MonoBehaviour
         }
     }
 
-    void resetSkill()
+    void resetSkill(float time)
     {
-        cooldownSkill -= Time.deltaTime;
+        cooldownSkill -= time;
         if (cooldownSkill<=0)
         {
             cooldownSkill = 3;
@@ -160,7 +160,7 @@ public class BossWolf : MonoBehaviour
             yield return new WaitForSeconds(attackTimeSecond);
             SpineAnim.state.SetAnimation(1, "stand", true);
             StartCoroutine(doFind());
-            resetSkill();
+            resetSkill(attackTimeFirst + attackTimeSecond);
         }
         else
         {
@@ -317,8 +317,11 @@ public class BossWolf : MonoBehaviour
         SpineAnim.timeScale = SpineTimeScaleDefault * 0.5f;
         SpineAnim.skeleton.SetColor(PlayManager.instance.colorSlow);
         yield return new WaitForSeconds(3f);
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
         SpineAnim.Skeleton.SetColor(Color.white);
         debuffs[2].SetActive(false);
     }
@@ -326,7 +329,7 @@ public class BossWolf : MonoBehaviour
     IEnumerator FeezeIE()
     {
         var go = Instantiate(SkillEffect);
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         dongBang.SetActive(true);
         isfreeze = true;
@@ -363,8 +366,11 @@ public class BossWolf : MonoBehaviour
         SpineAnim.timeScale = 0;
         SendMessage("TakenDamage", damage);
         yield return new WaitForSeconds(1);
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
     public void BuffStat(float pecent)
     {

@@ -76,6 +76,7 @@ public class Health : MonoBehaviour
     void Regen()
     {
         health += regenAmount;
+        healthBar.fillAmount = health / maxHealth;
 
         if (health >= maxHealth)
         {

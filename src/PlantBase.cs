@@ -214,6 +214,7 @@ public class PlantBase : MonoBehaviour
         ListIconEffect[id].SetActive(true);
         yield return new WaitForSeconds(15);
         ListIconEffect[id].SetActive(false);       
+        hpBoots = 0;
         isBootting = false;
     }
 
@@ -227,6 +228,7 @@ public class PlantBase : MonoBehaviour
         ListIconEffect[id].SetActive(true);
         yield return new WaitForSeconds(15);
         ListIconEffect[id].SetActive(false);
+        attackBoots = 0;
         isBootting = false;
     }
 
@@ -260,6 +262,8 @@ public class PlantBase : MonoBehaviour
         ListIconEffect[id].SetActive(true);
         yield return new WaitForSeconds(15f);
         ListIconEffect[id].SetActive(false);
+        attackBoots = 0;
+        hpBoots = 0;
         isBootting = false;
     }
 }

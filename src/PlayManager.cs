@@ -125,6 +125,8 @@ public class PlayManager : MonoBehaviour
     private int itemHp = 0;
     private int itemBang = 0;
     private int itemTuva = 0;
+    // the loot already added to the save: gold, ruby, diamonds, then the five items
+    private int[] lootSaved = new int[8];
 
 
 
@@ -1323,7 +1325,7 @@ public class PlayManager : MonoBehaviour
                 yield return new WaitForSeconds(MaxTime);
                 print("Begin");
             }
-            if (pecent > 0.2f && pecent < 0.7f)
+            if (pecent >= 0.2f && pecent < 0.7f)
             {
                 subTime -= subByTime;
                 if (subTime < MinTime)
@@ -1333,7 +1335,7 @@ public class PlayManager : MonoBehaviour
                 yield return new WaitForSeconds(subTime);
                 print("MID");
             }
-            if (pecent > 0.7f)
+            if (pecent >= 0.7f)
             {
                 yield return new WaitForSeconds(FinalTime);
                 print("End");
@@ -1376,7 +1378,7 @@ public class PlayManager : MonoBehaviour
         Destroy(zombie);
         SoundManager.instance.GamePlaySound_InGame(4);
         totalZombie--;
-        if(totalZombie <= 0)
+        if(totalZombie <= 0 && HeardNumber > 0)
         {
             SaveLevel();
         }
@@ -1631,14 +1633,15 @@ public class PlayManager : MonoBehaviour
     }
     private void addItemToStore()
     {
-        data.vang += gold_level;
-        data.SoRuby += ruby;
-        data.kimCuong += diamon;
-        data.storeItems[0].soluong += itemKhien;
-        data.storeItems[1].soluong += itemKiem;
-        data.storeItems[2].soluong += itemHp;
-        data.storeItems[3].soluong += itemBang;
-        data.storeItems[4].soluong += itemTuva;
+        data.vang += gold_level - lootSaved[0];
+        data.SoRuby += ruby - lootSaved[1];
+        data.kimCuong += diamon - lootSaved[2];
+        data.storeItems[0].soluong += itemKhien - lootSaved[3];
+        data.storeItems[1].soluong += itemKiem - lootSaved[4];
+        data.storeItems[2].soluong += itemHp - lootSaved[5];
+        data.storeItems[3].soluong += itemBang - lootSaved[6];
+        data.storeItems[4].soluong += itemTuva - lootSaved[7];
+        lootSaved = new int[] { gold_level, ruby, diamon, itemKhien, itemKiem, itemHp, itemBang, itemTuva };
         PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
 
     }

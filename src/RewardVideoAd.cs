@@ -2,8 +2,9 @@
  * Keeps one persistent rewarded-video loader that preloads an ad at start only while today's watch
  * allowance remains, resetting that allowance to 10 when the stored day of month changes.
  * ShowVideo hooks the ad's started, closed and rewarded events for one showing; the rewarded event
- * only raises a flag, and the close handler unhooks everything, preloads the next ad and, if the
- * flag is set, grants rubies through the menu or play manager chosen by scene.
+ * raises a flag and uses one view of the allowance, and the close handler unhooks everything,
+ * preloads the next ad while allowance remains and, if the flag is set, grants rubies through the
+ * menu or play manager chosen by scene.
  */
 using System;
 using UnityEngine;
@@ -94,8 +95,11 @@ public class RewardVideoAd : MonoBehaviour
 
     public void ShowVideo()
     {
-        // Handlers are added per showing and removed in OnAdClose, so they do not stack across
-        // repeated shows.
+        // Handlers are added per showing and removed in OnAdClose; a show with no ad loaded never
+        // closes, so any left from it are removed first and they do not stack across repeated shows.
+        this.rewardBasedVideoAd.OnAdStarted -= this.OnAdStart;
+        this.rewardBasedVideoAd.OnAdClosed -= this.OnAdClose;
+        this.rewardBasedVideoAd.OnAdRewarded -= this.OnAdReward;
         this.rewardBasedVideoAd.OnAdStarted += this.OnAdStart;
         this.rewardBasedVideoAd.OnAdClosed += this.OnAdClose;
         this.rewardBasedVideoAd.OnAdRewarded += this.OnAdReward;
@@ -116,7 +120,9 @@ public class RewardVideoAd : MonoBehaviour
         this.rewardBasedVideoAd.OnAdClosed -= this.OnAdClose;
         this.rewardBasedVideoAd.OnAdRewarded -= this.OnAdReward;
 
-        RequestRewardedVideo();
+        if (totalWatchDay > 0) {
+            RequestRewardedVideo();
+        }
 
         if (checkHasReward) {
             switch (scene)
@@ -139,5 +145,6 @@ public class RewardVideoAd : MonoBehaviour
     }
     private void OnAdReward(object sender, EventArgs eventArgs) {
         checkHasReward = true;
+        totalWatchDay--;
     }
 }

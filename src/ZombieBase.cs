@@ -3,7 +3,8 @@
  * Plants layer, plays attack cycles, tracks health and takes timed debuffs. Movement and combat
  * form a chain of coroutines, doMove to doFind to doAttack and back to doFind. Each link starts
  * the next and then ends, so only one runs at a time. All debuffs share speed, the Spine time
- * scale and the skeleton colour, and each restores the defaults captured in Start when it ends.
+ * scale and the skeleton colour, and each restores the defaults captured in Start when it ends;
+ * a slow or stun that ends during a freeze leaves speed and time scale to the freeze.
  * SetHang must run before any freeze, because it creates the freeze sprite.
  */
 using System.Collections;
@@ -153,9 +154,8 @@ public class ZombieBase : MonoBehaviour
             yield return new WaitForFixedUpdate();
             Debug.DrawLine(StartPoint.position, EndPoint.position, Color.green);
             RaycastHit2D hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
-            // Here any Plants-layer hit keeps the attack going, without the tag test that doMove
-            // applies.
-            if (hit)
+            // As in doMove, only a defender with the same lane tag keeps the attack going.
+            if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 StartCoroutine(doAttack());
                 break;
@@ -267,7 +267,7 @@ public class ZombieBase : MonoBehaviour
     public void Slow()
     {
         // No guard: each call starts its own 3 s timer, and whichever ends first restores full
-        // speed and colour.
+        // speed (left to a freeze that still holds) and colour.
         StartCoroutine(SlowIE());
     }
 
@@ -329,8 +329,11 @@ public class ZombieBase : MonoBehaviour
         SpineAnim.timeScale = SpineTimeScaleDefault * 0.5f;
         SpineAnim.skeleton.SetColor(PlayManager.instance.colorSlow);
         yield return new WaitForSeconds(3);
-        speed = DefaultSpeed;
-        SpineAnim.timeScale = SpineTimeScaleDefault;
+        if (!isfreeze)
+        {
+            speed = DefaultSpeed;
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+        }
         SpineAnim.Skeleton.SetColor(Color.white);
         debuffs[2].SetActive(false);
     }
@@ -371,7 +374,7 @@ public class ZombieBase : MonoBehaviour
     {
 
         GameObject go = Instantiate(SkillEffect);
-        SkillEffect.SetActive(true);
+        go.SetActive(true);
         // The freeze takes hold after 0.5 s and lasts 6 s, stopping both movement and animation.
         yield return new WaitForSeconds(.5f);
         dongBang.SetActive(true);
@@ -420,8 +423,11 @@ public class ZombieBase : MonoBehaviour
         SpineAnim.timeScale = 0;
         TakenDamage(damage);
         yield return new WaitForSeconds(1);
-        SpineAnim.timeScale = SpineTimeScaleDefault;
-        speed = DefaultSpeed;
+        if (!isfreeze)
+        {
+            SpineAnim.timeScale = SpineTimeScaleDefault;
+            speed = DefaultSpeed;
+        }
     }
     
     public void BuffStat(float pecent)

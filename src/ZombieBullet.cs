@@ -43,7 +43,7 @@ public class ZombieBullet : MonoBehaviour
         {
             float vector = huong * speed * Time.deltaTime;
             transform.Translate(vector, 0, 0, Camera.main.transform);
-            if (transform.position.x - target.transform.position.x < 0.5f)
+            if (target == null || transform.position.x - target.transform.position.x < 0.5f)
             {
                 state = 2;
             }
@@ -51,7 +51,10 @@ public class ZombieBullet : MonoBehaviour
         else if (state == 2)
         {
             float vector = speed * Time.deltaTime;
-            transform.position = target.transform.position;
+            if (target != null)
+            {
+                transform.position = target.transform.position;
+            }
             spriteBullet.GetComponent<Animator>().SetBool("hit", true);
             state = 3;
         }

@@ -351,6 +351,62 @@ public class FightTest
         Assert.Equal(134f, Arena.Plant(4).hp);
     }
 
+    // bosses of the given kinds, one a lane, each in front of a cactus on the last tile of its lane
+    private static GameObject[] Fighting(params int[] kinds)
+    {
+        Arena.Game(Arena.Cheap, 1, 2, 3, 4, 6);
+        for (int i = 0; i < kinds.Length; i++)
+        {
+            Play.Plant(1, i * 4 + 3);
+            Arena.Wait(4.5f);
+        }
+        return kinds.Select((kind, i) => Arena.Spawn(kind, i + 1, -0.3f)).ToArray();
+    }
+
+    // how many times each boss starts a clip whose name begins so, in the given time
+    private static int[] Starts(GameObject[] bosses, string clip, float seconds)
+    {
+        var seen = new HashSet<Spine.TrackEntry>();
+        int[] starts = new int[bosses.Length];
+        for (float t = 0; t < seconds; t += 0.02f)
+        {
+            Arena.Wait(0.02f);
+            for (int i = 0; i < bosses.Length; i++)
+            {
+                Spine.TrackEntry entry = Arena.Spine(bosses[i]).state.GetCurrent(1);
+                if (entry.animation.StartsWith(clip) && seen.Add(entry))
+                {
+                    starts[i]++;
+                }
+            }
+        }
+        return starts;
+    }
+
+    [Fact]
+    public void BossesUseTheirSkillAgainAfterThreeSecondsOfFighting()
+    {
+        // pig, rhino, wolf and crocodile
+        GameObject[] bosses = Fighting(15, 16, 17, 20);
+        Assert.Equal(new[] { 2, 2, 2, 2 }, Starts(bosses, "atk2", 9f));
+    }
+
+    [Fact]
+    public void BossesFrozenWhileFightingFightAgainWhenTheFreezeEnds()
+    {
+        foreach (int[] kinds in new[] { new[] { 14, 15, 16, 17 }, new[] { 18, 19, 20 } })
+        {
+            GameObject[] bosses = Fighting(kinds);
+            Arena.Wait(1f);
+            foreach (GameObject boss in bosses)
+            {
+                boss.SendMessage("TakeDebuf", 3);
+            }
+            Arena.Wait(6.5f);
+            Assert.All(Starts(bosses, "atk", 3f), count => Assert.True(count > 0));
+        }
+    }
+
     [Fact]
     public void WolfBuffsEveryZombieAttackForItsTimeThenTakesItBack()
     {

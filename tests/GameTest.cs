@@ -187,7 +187,7 @@ public class GameTest
     {
         ToLevel();
         Begin(0, 1, 0, 0, 0);
-        Play.Do(ToFirstZombie);
+        Play.Do(ToFirstZombie, ToSecondZombie);
         Kill("Zombie0(Clone)", 18);
         Kill("Zombie1(Clone)", 8);
 
@@ -302,7 +302,7 @@ public class GameTest
         Begin(0, 1, 0, 0, 0);
         Play.Do(ToFirstZombie);
         ToHouse("Zombie0(Clone)", 1);
-        Play.Do("Gold(Clone) OnMouseDown", "wait 0.4");
+        Play.Do("Gold(Clone) OnMouseDown", "wait 0.4", ToSecondZombie);
         ToHouse("Zombie1(Clone)", 2);
         Play.Do(ToSecondZombie);
         ToHouse("Zombie0(Clone)", 2);
@@ -327,21 +327,35 @@ public class GameTest
     public void AShieldDroppedOnALaneBoostsItsPlantsAndIsSpent()
     {
         ToLevel("MenuMN ButtonItemClick", "MenuMN ItemClick 0", "MenuMN AddClick");
+        // and a horn, which the first save has none of
+        PlayerData horn = Play.Save();
+        horn.stackItems[4].soluong = 1;
+        horn.SoItem++;
+        PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(horn));
         Begin();
-        Play.Plant(0, 0);
-        Play.Plant(1, 4);
-        PlantBase lane1 = Play.Get<PlantBase>("Plant1(Clone)");
+        Play.Plant(0, 4);
+        Play.Plant(1, 0);
+        PlantBase lane1 = Play.Get<PlantBase>("Plant2(Clone)");
+        PlantBase lane2 = Play.Get<PlantBase>("Plant1(Clone)");
 
         UseItem(0, lane1.transform.position);
         Play.Do("wait 1");
 
         Assert.Equal(lane1.MaxHP * 0.2f, lane1.hpBoots);
-        Assert.Equal(0, Play.Get<PlantBase>("Plant2(Clone)").hpBoots);
+        Assert.Equal(0, lane2.hpBoots);
+        // the horn, now in the first slot
+        UseItem(0, lane2.transform.position);
+        Play.Do("wait 1");
+        Assert.Equal((lane2.damage * 15 / 100, lane2.MaxHP * 15 / 100), (lane2.attackBoots, lane2.hpBoots));
         PlayerData data = Play.Save();
         Assert.Equal(0, data.stackItems[0].soluong);
         Assert.Equal(0, data.SoItem);
-        Assert.Equal(32, data.kinhNghiem);
+        Assert.Equal(42, data.kinhNghiem);
         Assert.False(Active("ItemSlot0"));
+
+        // the boosts last 15 s
+        Play.Do("wait 15");
+        Assert.Equal((0f, 0f, 0f), (lane1.hpBoots, lane2.attackBoots, lane2.hpBoots));
     }
 
     [Fact]
@@ -378,14 +392,17 @@ public class GameTest
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, data.stackItems.ConvertAll(i => i.soluong));
         Assert.Equal(0, data.SoItem);
         Assert.Equal(41, data.kinhNghiem);
+        // the sword lasts 15 s
+        Play.Do("wait 6");
+        Assert.Equal(0, plant.attackBoots);
     }
 
     [Fact]
     public void PauseShowsAndSavesTheLootAndStopsTime()
     {
         ToLevel();
-        Begin(0, 1, 0, 0, 0);
-        Play.Do(ToFirstZombie);
+        Begin(0, 1);
+        Play.Do(ToFirstZombie, ToSecondZombie);
         Kill("Zombie1(Clone)", 1);
         Play.Do("Gold(Clone) OnMouseDown", "wait 0.4");
         Transform zombie = Play.Get<Transform>("Zombie0(Clone)");
@@ -405,6 +422,11 @@ public class GameTest
         Assert.False(Play.Shown("QuitGame"));
         Assert.Equal(1, Time.timeScale);
         Assert.True(zombie.position.x < x);
+
+        // the win after the pause saves the loot once
+        Kill("Zombie0(Clone)", 2);
+        Assert.Equal("x" + gold, Play.Text("txtGold"));
+        Assert.Equal(gold, Play.Save().vang);
     }
 
     [Fact]

@@ -424,9 +424,22 @@ public class MenuTest
     }
 
     [Fact]
-    public void VideoAllowanceStartsAgainOnANewDayOnly()
+    public void VideoAllowanceIsTenADayAndStartsAgainOnANewDayOnly()
     {
         Play.Menu();
+        // a show with no video loaded leaves the next video one reward
+        RewardBasedVideoAd.Instance.Show();
+        Play.Do("MenuMN videoOkClick", "wait 1");
+        RewardBasedVideoAd.Instance.LoadAd(new AdRequest.Builder().Build(), "");
+        Play.Do("MenuMN videoOkClick", "wait 1");
+        Assert.Equal(50, Play.Save().kimCuong);
+        for (int i = 1; i < 10; i++)
+        {
+            Play.Do("MenuMN videoOkClick", "wait 1");
+        }
+        Assert.Equal(500, Play.Save().kimCuong);
+        Assert.False(RewardVideoAd.instance.rewardBasedVideoAd.IsLoaded());
+
         int today = DateTime.Now.Day;
         PlayerPrefs.SetInt("rerwardDayNow", today);
         PlayerPrefs.SetInt("totalWatchDay", 0);
