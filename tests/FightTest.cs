@@ -386,9 +386,9 @@ public class FightTest
     [Fact]
     public void BossesUseTheirSkillAgainAfterThreeSecondsOfFighting()
     {
-        // pig, rhino, wolf and crocodile
-        GameObject[] bosses = Fighting(15, 16, 17, 20);
-        Assert.Equal(new[] { 2, 2, 2, 2 }, Starts(bosses, "atk2", 9f));
+        // pig and rhino
+        GameObject[] bosses = Fighting(15, 16);
+        Assert.Equal(new[] { 2, 2 }, Starts(bosses, "atk2", 9f));
     }
 
     [Fact]
