@@ -16,9 +16,7 @@ internal static class Arena
         Play.Menu();
         Play.Team(team);
         Play.Do("MenuMN PlayClick");
-        PlayerData data = Play.Save();
-        edit(data);
-        PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
+        Play.Edit(edit);
         Play.Do("scene Game", "wait 6");
         Private<List<int>>(PlayManager.instance, "zombiesData").Clear();
     }

@@ -328,10 +328,7 @@ public class GameTest
     {
         ToLevel("MenuMN ButtonItemClick", "MenuMN ItemClick 0", "MenuMN AddClick");
         // and a horn, which the first save has none of
-        PlayerData horn = Play.Save();
-        horn.stackItems[4].soluong = 1;
-        horn.SoItem++;
-        PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(horn));
+        Play.Edit(d => { d.stackItems[4].soluong = 1; d.SoItem++; });
         Begin();
         Play.Plant(0, 4);
         Play.Plant(1, 0);

@@ -10,13 +10,6 @@ using Xunit;
 
 public class MenuTest
 {
-    static void Edit(Action<PlayerData> change)
-    {
-        PlayerData data = Play.Save();
-        change(data);
-        PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
-    }
-
     // the game started again on the same device: a new world, the save kept
     static void Relaunch()
     {
@@ -100,7 +93,7 @@ public class MenuTest
     public void HeaderShowsTheSave()
     {
         Play.Menu();
-        Edit(d => { d.ten = "Ann"; d.level = 1; d.kinhNghiem = 61; d.kimCuong = 7; d.vang = 300; });
+        Play.Edit(d => { d.ten = "Ann"; d.level = 1; d.kinhNghiem = 61; d.kimCuong = 7; d.vang = 300; });
         PlayerPrefs.SetInt(Utils.PREF_NANG_LUONG, 33);
         Play.Do("scene Menu");
 
@@ -161,7 +154,7 @@ public class MenuTest
     public void PlantScreenShowsHealerLevelPointsAndRunesFromTheSave()
     {
         Play.Menu();
-        Edit(d => { d.cay[0].level = 1; d.cay[0].kinhNghiem = 61; d.cay[0].pointHP = 1; d.cay[0].slDa = 2; });
+        Play.Edit(d => { d.cay[0].level = 1; d.cay[0].kinhNghiem = 61; d.cay[0].pointHP = 1; d.cay[0].slDa = 2; });
         Play.Do("scene Menu", "MenuMN plantsClick true", "PlantInfoMN addPointClick 1");
 
         Assert.Equal("LV\n2", Play.Text("txtPlantLevel"));
@@ -242,7 +235,7 @@ public class MenuTest
     public void BattleStackHoldsTenAndEmptySlotsCannotBePicked()
     {
         Play.Menu();
-        Edit(d => d.storeItems[0].soluong = 12);
+        Play.Edit(d => d.storeItems[0].soluong = 12);
         Play.Do("scene Menu", "MenuMN ButtonItemClick");
         for (int i = 0; i < 11; i++)
         {
@@ -268,7 +261,7 @@ public class MenuTest
     public void ShopShowsOffersAndSellsOneForDiamonds()
     {
         Play.Menu();
-        Edit(d => d.kimCuong = 6);
+        Play.Edit(d => d.kimCuong = 6);
         Play.Do("MenuMN ShopOpenClick");
 
         Assert.True(Play.Shown("ShopMN"));
@@ -293,7 +286,7 @@ public class MenuTest
     public void ShopSellsForTwentyTimesThePriceInGoldAndNothingWithoutMoney()
     {
         Play.Menu();
-        Edit(d => { d.kimCuong = 4; d.vang = 399; });
+        Play.Edit(d => { d.kimCuong = 4; d.vang = 399; });
         Play.Do("MenuMN ShopOpenClick", "ShopMN BuyClick 0", "ShopMN BuyClick 1", "ShopMN BuyClick 1");
 
         PlayerData data = Play.Save();
@@ -308,7 +301,7 @@ public class MenuTest
     public void SoldOutOfferShowsSo()
     {
         Play.Menu();
-        Edit(d => d.kimCuong = 30);
+        Play.Edit(d => d.kimCuong = 30);
         Play.Do("MenuMN ShopOpenClick", "ShopMN BuyClick 3", "ShopMN BuyClick 3", "wait 0.1");
 
         Assert.True(Part(Cards()[3].gameObject, "SoldOut").activeSelf);
@@ -325,7 +318,7 @@ public class MenuTest
         Play.Do("wait 3");
         Assert.Equal("Refesh:00:59:57", Play.Text("timeCounter"));
 
-        Edit(d => { d.ItemShops.Clear(); d.ItemShopCount = 0; });
+        Play.Edit(d => { d.ItemShops.Clear(); d.ItemShopCount = 0; });
         PlayerPrefs.SetInt(Utils.PREF_SAVE_TIME_COUNTER, 2);
         Play.Do("scene Menu");
         Assert.Empty(Cards());
@@ -351,7 +344,7 @@ public class MenuTest
     public void PaidRefreshCostsFiveDiamondsOrShowsTheNoDiamondsDialog()
     {
         Play.Menu();
-        Edit(d => { d.kimCuong = 4; d.ItemShops.Clear(); d.ItemShopCount = 0; });
+        Play.Edit(d => { d.kimCuong = 4; d.ItemShops.Clear(); d.ItemShopCount = 0; });
         Play.Do("MenuMN ShopOpenClick", "ShopMN ShowRefeshDialog");
         Assert.True(Play.Shown("RefeshDialog"));
 
@@ -366,7 +359,7 @@ public class MenuTest
         Play.Do("RefeshNoRubyDialog OkClick");
         Assert.False(Play.Shown("RefeshNoRubyDialog"));
 
-        Edit(d => d.kimCuong = 7);
+        Play.Edit(d => d.kimCuong = 7);
         UnityEngine.Random.InitState(1);
         Play.Do("ShopMN ShowRefeshDialog", "ShopMN RefeshOk");
         Assert.Equal(2, Play.Save().kimCuong);

@@ -73,6 +73,13 @@ public static class Play
         return JsonUtility.FromJson<PlayerData>(PlayerPrefs.GetString(Utils.PREF_DATA));
     }
 
+    public static void Edit(Action<PlayerData> change)
+    {
+        PlayerData data = Save();
+        change(data);
+        PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
+    }
+
     public static T Get<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
