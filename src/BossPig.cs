@@ -54,14 +54,14 @@ public class BossPig : MonoBehaviour {
     bool isPosion = false;
     void Start () {
         StartCoroutine (doMove ());
-        skillAcitve = Instantiate (SkillActiveEffect, this.transform) as GameObject;
+        skillAcitve = Instantiate (SkillActiveEffect, this.transform);
         skillAcitve.tag = this.tag;
         skillAcitve.SetActive (false);
         DefaultSpeed = speed;
         SpineTimeScaleDefault = SpineAnim.timeScale;
         debuffs = new List<GameObject> ();
         foreach (GameObject go in DebuffPrefab) {
-            GameObject temp = Instantiate (go, this.transform) as GameObject;
+            GameObject temp = Instantiate (go, this.transform);
             temp.tag = this.gameObject.tag;
             temp.transform.position = debuffPoint.position;
             debuffs.Add (temp);
@@ -132,7 +132,7 @@ public class BossPig : MonoBehaviour {
         if (!isfreeze) {
             SpineAnim.state.SetAnimation (1, "atk", false);
             yield return new WaitForSeconds (attackTimeFirst);
-            GameObject Effect = Instantiate (AttackEffect, PointEffect) as GameObject;
+            GameObject Effect = Instantiate (AttackEffect, PointEffect);
             Effect.tag = this.gameObject.tag;
             Effect.GetComponent<ZombieEffectAttack> ().damage = Attack;
             yield return new WaitForSeconds (attackTimeSecond);
@@ -150,7 +150,7 @@ public class BossPig : MonoBehaviour {
             SpineAnim.state.SetAnimation (1, "atk2", false);
             yield return new WaitForSeconds (attackTimeFirst);
 
-            GameObject Effect = Instantiate (BossSkillEffect, PointBossSkill) as GameObject;
+            GameObject Effect = Instantiate (BossSkillEffect, PointBossSkill);
             Effect.tag = this.gameObject.tag;
 
             if (target != null) {
@@ -170,7 +170,7 @@ public class BossPig : MonoBehaviour {
         }
     }
     void CreateEffectLine (Transform pos) {
-        GameObject temp = Instantiate (EffectExpoTakenDame, pos.transform) as GameObject;
+        GameObject temp = Instantiate (EffectExpoTakenDame, pos.transform);
         temp.tag = this.gameObject.tag;
         temp.SetActive (true);
     }
@@ -197,7 +197,7 @@ public class BossPig : MonoBehaviour {
                 break;
 
         }
-        dongBang = Instantiate (DongBangEffect, this.transform) as GameObject;
+        dongBang = Instantiate (DongBangEffect, this.transform);
         dongBang.GetComponent<SpriteRenderer> ().sortingOrder = SpineAnim.gameObject.GetComponent<MeshRenderer> ().sortingOrder + 1;
         dongBang.SetActive (false);
     }
@@ -268,7 +268,7 @@ public class BossPig : MonoBehaviour {
         debuffs[2].SetActive (false);
     }
     IEnumerator FeezeIE () {
-        GameObject go = Instantiate (SkillEffect) as GameObject;
+        GameObject go = Instantiate (SkillEffect);
         go.SetActive (true);
         yield return new WaitForSeconds (0.5f);
         dongBang.SetActive (true);

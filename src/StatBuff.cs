@@ -56,8 +56,8 @@ public class StatBuff : TimeEffect
         // show or hide that instance.
         if (effect == null)
         {
-            effect = (GameObject)Instantiate(buffEffectPrefab, transform.gameObject.transform);
-            effect.tag = transform.gameObject.tag;
+            effect = Instantiate(buffEffectPrefab, transform);
+            effect.tag = tag;
         }
         else if (isShow)
         {
