@@ -281,7 +281,7 @@ public class BossCroc : MonoBehaviour
 
     void CreateEffectLine(Transform pos)
     {
-        GameObject effect = Instantiate(BossSkillEffect, pos.transform);
+        GameObject effect = Instantiate(BossSkillEffect, pos);
 
         effect.tag = gameObject.tag;
         effect.SetActive(true);

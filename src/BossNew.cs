@@ -141,8 +141,6 @@ public class BossNew : MonoBehaviour
 
             RaycastHit2D hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
 
-            hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
-
             if (hit && hit.collider.tag == this.gameObject.tag)
             {
                 StartCoroutine(doAttack());

@@ -170,7 +170,7 @@ public class BossPig : MonoBehaviour {
         }
     }
     void CreateEffectLine (Transform pos) {
-        GameObject temp = Instantiate (EffectExpoTakenDame, pos.transform);
+        GameObject temp = Instantiate (EffectExpoTakenDame, pos);
         temp.tag = this.gameObject.tag;
         temp.SetActive (true);
     }

@@ -171,7 +171,7 @@ public class BossRino : MonoBehaviour {
         }
     }
     void CreateEffectLine (Transform pos) {
-        GameObject temp = Instantiate (EffectExpoTakenDame, pos.transform);
+        GameObject temp = Instantiate (EffectExpoTakenDame, pos);
         temp.tag = this.gameObject.tag;
         temp.SetActive (true);
     }

@@ -71,8 +71,6 @@ public class BossTrau : MonoBehaviour
                 Debug.DrawLine(StartPoint.position, EndPoint.position, Color.red);
                 var hit =
                     Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
-                hit =
-                    Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
                 if (hit && hit.collider.tag == this.gameObject.tag)
                 {
                     StartCoroutine(doFind());
@@ -89,8 +87,6 @@ public class BossTrau : MonoBehaviour
             yield return new WaitForFixedUpdate();
             Debug.DrawLine(StartPoint.position, EndPoint.position, Color.green);
             var hit =
-                Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
-            hit =
                 Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
             if (hit && hit.collider.tag == this.gameObject.tag)
             {

@@ -195,7 +195,7 @@ public class BossWolf : MonoBehaviour
 
     void CreateEffectLine(Transform pos)
     {
-        var go = Instantiate(EffectExpoTakenDame, pos.transform);
+        var go = Instantiate(EffectExpoTakenDame, pos);
         go.tag = this.gameObject.tag;
         go.SetActive(true);
     }

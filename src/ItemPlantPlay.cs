@@ -44,8 +44,7 @@ public class ItemPlantPlay : MonoBehaviour {
         while (total > 0)
         {
             total -= delta;
-            float temp = total / time;
-            shadow.fillAmount = temp;
+            shadow.fillAmount = total / time;
             yield return new WaitForSeconds(delta);
         }
         isCoolTime = false;

@@ -66,7 +66,6 @@ public class MenuMN : MonoBehaviour
 
         string jsonString = PlayerPrefs.GetString(Utils.PREF_DATA);
         data = JsonUtility.FromJson<PlayerData>(jsonString);
-        int sLCay = data.cay.Count;
         setLevelUI();
 
     }
@@ -367,7 +366,7 @@ public class MenuMN : MonoBehaviour
 
     public void IncreateRuby()
     {
-        GameObject obj = Instantiate(addRubyPrefab, RubyBar.transform);
+        Instantiate(addRubyPrefab, RubyBar.transform);
         data.kimCuong += 50;
         PlayerPrefs.SetString(Utils.PREF_DATA, JsonUtility.ToJson(data));
         reloadUI();

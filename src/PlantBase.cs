@@ -207,7 +207,7 @@ public class PlantBase : MonoBehaviour
     private IEnumerator bootDef(int id)
     {
         GameObject goEff = Instantiate(bootsEffect[id], transform);
-        goEff.tag = transform.transform.tag;
+        goEff.tag = transform.tag;
         yield return new WaitForSeconds(0.8f);        
         isBootting = true;
         hpBoots = (MaxHP * 20) / 100;
@@ -221,7 +221,7 @@ public class PlantBase : MonoBehaviour
     private IEnumerator bootAttack(int id)
     {
         GameObject goEff = Instantiate(bootsEffect[id], transform);
-        goEff.tag = transform.transform.tag;
+        goEff.tag = transform.tag;
         yield return new WaitForSeconds(0.8f);
         isBootting = true;
         attackBoots = (damage * 20) / 100;
@@ -235,7 +235,7 @@ public class PlantBase : MonoBehaviour
     private IEnumerator bootHP(int id)
     {
         GameObject goEff = Instantiate(bootsEffect[id], transform);
-        goEff.tag = transform.transform.tag;
+        goEff.tag = transform.tag;
         goEff.SetActive(true);
         yield return new WaitForSeconds(0.8f);
         isBootting = true;       
@@ -254,7 +254,7 @@ public class PlantBase : MonoBehaviour
     private IEnumerator bootSpeed(int id)
     {
         GameObject goEff = Instantiate(bootsEffect[id], transform);
-        goEff.tag = transform.transform.tag;
+        goEff.tag = transform.tag;
         yield return new WaitForSeconds(0.8f);
         isBootting = true;
         attackBoots = (damage * 15) / 100;

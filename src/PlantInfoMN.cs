@@ -110,12 +110,12 @@ public class PlantInfoMN : MonoBehaviour
         {
             if (i < plant.slDa)
             {
-                runes[i].transform.gameObject.SetActive(true);
+                runes[i].SetActive(true);
                 imgActiveBattle.sprite = acitveSp;
             }
             else
             {
-                runes[i].transform.gameObject.SetActive(false);
+                runes[i].SetActive(false);
                 imgActiveBattle.sprite = nonActiveSP;
             }
         }

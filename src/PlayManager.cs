@@ -1230,8 +1230,7 @@ public class PlayManager : MonoBehaviour
         if (ItemDrag != null)
         {
             int plantId = ItemDrag.GetComponent<ItemDrag>().getId();
-            int id = OdatId;
-            SwampPlant(plantId, id);
+            SwampPlant(plantId, OdatId);
             Destroy(ItemDrag);
         }
         HidenTitle();
@@ -1701,7 +1700,6 @@ public class PlayManager : MonoBehaviour
     {
         data.kinhNghiem += exp;
         int curentEXP = data.kinhNghiem;
-        int level = data.level;
         if (curentEXP > Mathf.Pow(1.2f, data.level) * 100)
         {
             data.kinhNghiem = curentEXP - (int)(Mathf.Pow(1.2f, data.level) * 100);
@@ -1920,7 +1918,7 @@ public class PlayManager : MonoBehaviour
             if (taget != null)
             {
                 GameObject eff = Instantiate(effectPosion);
-                eff.transform.transform.position = new Vector3(taget.transform.position.x - 0.1f, taget.transform.position.y + 0.6f, 0);
+                eff.transform.position = new Vector3(taget.transform.position.x - 0.1f, taget.transform.position.y + 0.6f, 0);
                 eff.tag = taget.tag;
                 eff.GetComponent<EffectTakeDame>().damage = damage;
                 eff.SetActive(true);
@@ -1942,7 +1940,7 @@ public class PlayManager : MonoBehaviour
             if (taget != null)
             {
                 GameObject eff = Instantiate(effectTakenDamage);
-                eff.transform.transform.position = new Vector3(taget.transform.position.x, taget.transform.position.y, 0);
+                eff.transform.position = new Vector3(taget.transform.position.x, taget.transform.position.y, 0);
                 eff.tag = taget.tag;
                 eff.GetComponent<EffectTakeDame>().damage =damage*0.5f;
                 eff.SetActive(true);
@@ -1966,7 +1964,7 @@ public class PlayManager : MonoBehaviour
                 plants.SetActive(false);
                 yield return new WaitForSeconds(0.1f);
                 GameObject eff = Instantiate(effectFire);
-                eff.transform.transform.position = new Vector3(plants.transform.position.x, plants.transform.position.y, 0);
+                eff.transform.position = new Vector3(plants.transform.position.x, plants.transform.position.y, 0);
                 eff.tag = plants.tag;
                 eff.GetComponent<EffectTakeDame>().damage = damage;
                 eff.SetActive(true);

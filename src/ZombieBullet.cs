@@ -50,7 +50,6 @@ public class ZombieBullet : MonoBehaviour
         }
         else if (state == 2)
         {
-            float vector = speed * Time.deltaTime;
             if (target != null)
             {
                 transform.position = target.transform.position;
