@@ -32,10 +32,10 @@ public class BangDa : MonoBehaviour
             }
         }
         GetComponent<PlantBase>().IncreateExp();
-        StartCoroutine(SwampEffef());
+        StartCoroutine(SwampEffect());
     }
 
-    IEnumerator SwampEffef()
+    IEnumerator SwampEffect()
     {
         Instantiate(Effect, transform);
         transform.GetChild(0).gameObject.SetActive(false);

@@ -73,10 +73,10 @@ public class Boss : MonoBehaviour
         debuffs = new List<GameObject>();
         foreach(GameObject go in DebuffPrefab)
         {
-            GameObject temp = Instantiate(go,transform);
-            temp.tag = gameObject.tag;
-            temp.transform.position = debuffPoint.transform.position;
-            debuffs.Add(temp);
+            GameObject debuff = Instantiate(go,transform);
+            debuff.tag = gameObject.tag;
+            debuff.transform.position = debuffPoint.transform.position;
+            debuffs.Add(debuff);
         }
     }
     IEnumerator doMove()

@@ -106,10 +106,10 @@ public class BossCroc : MonoBehaviour
 
         foreach(GameObject item in DebuffPrefab)
         {
-            GameObject prefab = Instantiate(item, transform);
-            prefab.tag = gameObject.tag;
-            prefab.transform.position = debuffPoint.position;
-            debuffs.Add(prefab);
+            GameObject debuff = Instantiate(item, transform);
+            debuff.tag = gameObject.tag;
+            debuff.transform.position = debuffPoint.position;
+            debuffs.Add(debuff);
         }
     }
 

@@ -61,10 +61,10 @@ public class BossPig : MonoBehaviour {
         SpineTimeScaleDefault = SpineAnim.timeScale;
         debuffs = new List<GameObject> ();
         foreach (GameObject go in DebuffPrefab) {
-            GameObject temp = Instantiate (go, this.transform);
-            temp.tag = this.gameObject.tag;
-            temp.transform.position = debuffPoint.position;
-            debuffs.Add (temp);
+            GameObject debuff = Instantiate (go, this.transform);
+            debuff.tag = this.gameObject.tag;
+            debuff.transform.position = debuffPoint.position;
+            debuffs.Add (debuff);
         }
     }
     IEnumerator doMove () {
@@ -170,9 +170,9 @@ public class BossPig : MonoBehaviour {
         }
     }
     void CreateEffectLine (Transform pos) {
-        GameObject temp = Instantiate (EffectExpoTakenDame, pos);
-        temp.tag = this.gameObject.tag;
-        temp.SetActive (true);
+        GameObject effect = Instantiate (EffectExpoTakenDame, pos);
+        effect.tag = this.gameObject.tag;
+        effect.SetActive (true);
     }
     public void SetHang (int hang) {
         this.hang = hang;
@@ -218,8 +218,8 @@ public class BossPig : MonoBehaviour {
         PlayManager.instance.SetCurrentTagetSkill (this.gameObject.tag);
     }
     public void RollBack () {
-        float temp = Random.Range (0f, 1f);
-        if (temp < 0.45f && !isRollBack) {
+        float randomValue = Random.Range (0f, 1f);
+        if (randomValue < 0.45f && !isRollBack) {
             StartCoroutine (RollBackIE ());
         }
     }

@@ -74,8 +74,8 @@ public class BossWolf : MonoBehaviour
             yield return new WaitForFixedUpdate();
             if (!isfreeze)
             {
-                float vec = transform.position.x + huong * speed * Time.fixedDeltaTime;
-                transform.position = new Vector3(vec, transform.position.y, transform.position.z);
+                float newX = transform.position.x + huong * speed * Time.fixedDeltaTime;
+                transform.position = new Vector3(newX, transform.position.y, transform.position.z);
                 Debug.DrawLine(StartPoint.position, EndPoint.position, Color.red);
                 var hit =
                     Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));

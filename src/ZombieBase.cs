@@ -126,10 +126,9 @@ public class ZombieBase : MonoBehaviour
             }
             else
             {
-                // This is the new x, not a distance: at speed 1 and a 0.02 s fixed step, the enemy
-                // moves 0.02 units left per step.
-                float step = transform.position.x + huong * speed * Time.fixedDeltaTime;
-                transform.position = new Vector3(step, transform.position.y, transform.position.z);
+                // At speed 1 and a 0.02 s fixed step, the enemy moves 0.02 units left per step.
+                float newX = transform.position.x + huong * speed * Time.fixedDeltaTime;
+                transform.position = new Vector3(newX, transform.position.y, transform.position.z);
                 Debug.DrawLine(StartPoint.position, EndPoint.position, Color.red);
                 RaycastHit2D hit = Physics2D.Linecast(StartPoint.position, EndPoint.position, 1 << LayerMask.NameToLayer("Plants"));
                 // A hit counts only for a defender with the same lane tag. Finding one hands
@@ -253,8 +252,8 @@ public class ZombieBase : MonoBehaviour
     {
         // Random.Range with floats returns a value in [0, 1], so roughly 45% of calls push back.
         // Calls during an active push-back are ignored.
-        float aa = Random.Range(0, 1f);
-        if (aa < 0.45f)
+        float randomValue = Random.Range(0, 1f);
+        if (randomValue < 0.45f)
         {
             if (!isRollBack)
             {

@@ -41,8 +41,8 @@ public class ZombieBullet : MonoBehaviour
         }
         else if (state == 1)
         {
-            float vector = huong * speed * Time.deltaTime;
-            transform.Translate(vector, 0, 0, Camera.main.transform);
+            float step = huong * speed * Time.deltaTime;
+            transform.Translate(step, 0, 0, Camera.main.transform);
             if (target == null || transform.position.x - target.transform.position.x < 0.5f)
             {
                 state = 2;
